@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class LoginManager : MonoBehaviour {
+	
+	public void LogOut(){
+		if(Application.loadedLevelName.Equals("wheeloffortune")){
+			Back.Reset();
+			GameManager.Instance().DisplayAds();
+		}
+
+		PlayerPrefs.SetString("AAID",string.Empty);
+		Application.LoadLevel("mainmenu");
+	}
+}
