@@ -35,7 +35,7 @@ public class CallStateBridge : MonoBehaviour {
 		}
 	}
 
-	public void OnCallStateChange(string state){
+	public void OnCallStateChanged(string state){
 		Debug.Log("call status: " + state);
 	}
 

@@ -4,6 +4,7 @@ using System.Collections;
 public class InternetChecker : MonoBehaviour
 {
     public float timeOutDuration = 5.0f;
+    public string address = "8.8.8.8";
 
     public delegate void InternetCheckerStatusHandler(object sender, InternetCheckerArgs e);
     public event InternetCheckerStatusHandler OnInternetCheckerStatus;
@@ -22,7 +23,7 @@ public class InternetChecker : MonoBehaviour
     {
         float startTime = Time.timeSinceLevelLoad;
 
-        Ping ping = new Ping("8.8.8.8");
+        Ping ping = new Ping(address);
 		while (true)
 		{
             // elapsedTime is not reset after 1 s, so from then on CHECKING is raised every frame
