@@ -100,6 +100,8 @@ namespace UnityEngine {
 			return null;
 		}
 
+		public T[] GetComponents<T>() where T : Component { return components.OfType<T>().Where(c => c.Alive).ToArray(); }
+
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 		public Component AddComponent(Type type) {
@@ -265,6 +267,8 @@ namespace UnityEngine {
 		/// <summary>The host's per-frame part of the physics step (triggers, animations of the scene's assets).</summary>
 		public static Action onPhysics;
 		public static bool quitRequested;
+		/// <summary>How many levels have loaded since the start.</summary>
+		public static int levelsLoaded;
 
 		public static IList<GameObject> Objects { get { return objects.Where(g => g.Alive).ToList(); } }
 
@@ -353,6 +357,7 @@ namespace UnityEngine {
 			foreach (GameObject go in objects.ToList()) if (go.Alive && Root(go).keep == false && go.transform.parent == null) DestroyObject(go);
 			objects.RemoveAll(g => !g.Alive);
 			Application.loadedLevelName = level;
+			levelsLoaded++;
 			Time.timeSinceLevelLoad = 0;
 			if (sceneBuilder != null) BuildScene(() => sceneBuilder(level));
 			foreach (AsyncOperation op in loads.Where(o => o.level == level).ToList()) { op.isDone = true; loads.Remove(op); }
