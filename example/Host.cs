@@ -109,13 +109,13 @@ public class Host {
 		return "-> " + scene + "\n";
 	}
 
-	/// <summary>One frame with the input, then frames until the levels it loads have started.</summary>
+	/// <summary>The frame with the input, then one more (scripts it woke start), and more while it loads levels.</summary>
 	void Step(Action input) {
-		int loaded = Engine.levelsLoaded;
 		Engine.Frame(input);
-		for (int i = 0; i < 10 && !Engine.quitRequested && Engine.levelsLoaded != loaded; i++) {
-			loaded = Engine.levelsLoaded;
+		for (int i = 0; i < 10 && !Engine.quitRequested; i++) {
+			int loaded = Engine.levelsLoaded;
 			Engine.Frame();
+			if (Engine.levelsLoaded == loaded) break;
 		}
 	}
 

@@ -133,20 +133,31 @@ namespace UnityEngine {
 		public AndroidJavaClass(string className) { }
 	}
 
-	/// <summary>Really pings the address in the background; isDone turns true when a reply has come.</summary>
+	/// <summary>
+	/// Really pings the address in the background; isDone turns true when a reply has come. While it
+	/// waits, game time does not run ahead of real time, as frames are real time on a device.
+	/// </summary>
 	public class Ping {
-		volatile bool done;
+		readonly Task<bool> reply;
+		readonly float startTime = Time.time;
+		readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 
 		public Ping(string address) {
-			Task.Run(() => {
+			reply = Task.Run(() => {
 				try {
 					using (var ping = new System.Net.NetworkInformation.Ping()) {
-						done = ping.Send(address, 4000).Status == System.Net.NetworkInformation.IPStatus.Success;
+						return ping.Send(address, 4000).Status == System.Net.NetworkInformation.IPStatus.Success;
 					}
-				} catch (Exception) { }
+				} catch (Exception) { return false; }
 			});
 		}
 
-		public bool isDone { get { return done; } }
+		public bool isDone {
+			get {
+				double ahead = Time.time - startTime - clock.Elapsed.TotalSeconds;
+				if (!reply.IsCompleted && ahead > 0) reply.Wait(TimeSpan.FromSeconds(ahead));
+				return reply.IsCompleted && reply.Result;
+			}
+		}
 	}
 }
