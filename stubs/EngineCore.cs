@@ -454,11 +454,8 @@ namespace UnityEngine {
 			if (m == null && arg == null) m = Method(mb.GetType(), name, 1);
 			if (m == null) return false;
 			object[] args = m.GetParameters().Length == 0 ? null : new object[] { Convert(arg, m.GetParameters()[0].ParameterType) };
-			object result;
-			try { result = m.Invoke(mb, args); }
-			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
-			IEnumerator routine = result as IEnumerator;
-			if (routine != null && (name == "Start" || name == "OnMouseDown")) mb.StartCoroutine(routine);
+			try { m.Invoke(mb, args); }
+			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
 			return true;
 		}
 

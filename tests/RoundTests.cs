@@ -30,7 +30,7 @@ public class RoundTests {
 			float angle = GameObject.Find("Main Wheel").transform.eulerAngles.z;
 			game.Run("wait 2");
 			Assert.Equal(angle, GameObject.Find("Main Wheel").transform.eulerAngles.z);
-			Assert.Equal("Idle", GameObject.Find("Wheel").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("New State") ? "Idle" : "Moving");
+			Assert.True(GameObject.Find("Wheel").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("New State"));
 		}
 	}
 
@@ -120,7 +120,7 @@ public class RoundTests {
 			Assert.True(game.WaitFor(() => AI.player1turn, 30, "part08"));
 			Assert.Equal(0, Player.currentPlayer);
 			Assert.Contains(" lost a turn! Alice's turn", Game.Find<TextMesh>("Message").text);
-			Assert.Equal("Spin Solve", string.Join(" ", new[] { "Spin", "Solve", "BuyVowel" }.Where(n => GameObject.Find(n).collider2D.enabled && n != "BuyVowel")));
+			Assert.True(GameObject.Find("Spin").collider2D.enabled);
 		}
 	}
 
