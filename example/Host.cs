@@ -149,7 +149,7 @@ public class Host {
 		return received ? string.Empty : parts[0] + " has no method " + parts[1] + "\n";
 	}
 
-	/// <summary>The scene's name, the board, and each active Text and TextMesh.</summary>
+	/// <summary>The scene's name, the board, and each active Text, TextMesh and InputField.</summary>
 	public string Show() {
 		StringBuilder s = new StringBuilder("scene: " + Application.loadedLevelName + "\n");
 		if (Application.loadedLevelName == "wheeloffortune" && CreateTiles.spawnedBlock.Count > 0) s.Append("board: " + Board() + "\n");
@@ -157,7 +157,8 @@ public class Host {
 			if (CreateTiles.spawnedText.Contains(go)) continue;
 			Text text = go.GetComponent<Text>();
 			TextMesh mesh = go.GetComponent<TextMesh>();
-			string value = text != null ? text.text : mesh != null ? mesh.text : null;
+			InputField field = go.GetComponent<InputField>();
+			string value = text != null ? text.text : mesh != null ? mesh.text : field != null ? field.text : null;
 			if (!string.IsNullOrEmpty(value)) s.Append(go.name + ": " + value.Replace("\n", " / ") + "\n");
 		}
 		string[] tappable = Engine.Objects.Where(g => g.activeInHierarchy && g.collider2D != null && g.collider2D.enabled && g.GetComponent<MonoBehaviour>() != null)

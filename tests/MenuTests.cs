@@ -141,6 +141,16 @@ public class MenuTests {
 	}
 
 	[Fact]
+	public void PausingTheAppSilencesTheCameraUntilItResumes() {
+		using (Game game = new Game()) {
+			game.Run("pause on");
+			Assert.False(Camera.main.GetComponent<AudioListener>().enabled);
+			game.Run("pause off");
+			Assert.True(Camera.main.GetComponent<AudioListener>().enabled);
+		}
+	}
+
+	[Fact]
 	public void AFacebookLoginFillsInTheNameOnTheAvatarScreen() {
 		using (Game game = new Game()) {
 			game.Run("press FbSetup Login");
