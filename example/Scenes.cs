@@ -44,9 +44,10 @@ public static class Scenes {
 		camera.AddComponent<AudioListener>();
 	}
 
-	static void Common(bool back) {
+	/// <summary>A menu scene's camera, Back (Escape) and analytics.</summary>
+	static void Menu() {
 		Common();
-		if (back) With<Back>("Back");
+		With<Back>("Back");
 		With<InitAnalytic>("InitAnalytic");
 	}
 
@@ -84,7 +85,7 @@ public static class Scenes {
 	}
 
 	static void MainMenu() {
-		Common(true);
+		Menu();
 		GameObject guest = Obj("PlayAsGuestButton");
 		guest.AddComponent<mainmenu>();
 		guest.AddComponent<Button>().interactable = false;
@@ -101,7 +102,7 @@ public static class Scenes {
 	}
 
 	static void AvatarScene() {
-		Common(true);
+		Menu();
 		AvatarNavigation avatars = With<AvatarNavigation>("AvatarNavigation");
 		for (int i = 0; i < 3; i++) {
 			avatars.MaleImageList.Add(With<Image>("M0" + i, avatars.gameObject).gameObject);
@@ -111,13 +112,13 @@ public static class Scenes {
 	}
 
 	static void PlayMenu() {
-		Common(true);
+		Menu();
 		With<DailyBonus>("DailyBonus").prizeText = Label("PrizeText", string.Empty);
 		Label("Gold", "0").gameObject.AddComponent<Gold>();
 	}
 
 	static void CategoryScene() {
-		Common(true);
+		Menu();
 		Navigation categories = With<Navigation>("Categories");
 		foreach (string name in new[] { "Animal", "Fruit", "Stationery", "Occupation", "Country", "Plant", "Person", "Brand",
 			"Household", "Phrase", "Movie", "Song", "Event", "WebOfWords", "Landmark" })
