@@ -73,6 +73,12 @@ public class Game : IDisposable {
 		return done();
 	}
 
+	/// <summary>Solve, then the phrase's letters typed in order (Enter is left to the test).</summary>
+	public void SolveByTyping() {
+		Run("click Solve");
+		foreach (char c in CreateTiles.word_to_solve) Run("click " + char.ToLower(c));
+	}
+
 	/// <summary>A consonant of the phrase that is not yet used, or one that is not in the phrase.</summary>
 	public static string Consonant(bool inPhrase) {
 		foreach (string c in ShowAlphabets.consonants)

@@ -101,8 +101,7 @@ public class RoundTests {
 	public void NextQuestionGivesAFreshBoardAfterAnAd() {
 		using (Game game = new Game()) {
 			game.ToRound();
-			game.Run("click Solve");
-			foreach (char c in CreateTiles.word_to_solve) game.Run("click " + char.ToLower(c));
+			game.SolveByTyping();
 			game.Run("click Enter", "press Back NextQuestion");
 			Assert.Equal("wheeloffortune", game.Scene);
 			Assert.Contains("interstitial shown", game.Log);
@@ -200,8 +199,7 @@ public class RoundTests {
 	public void SharingPostsTheEditedWinTextBehindAPopUp() {
 		using (Game game = new Game()) {
 			game.ToRound();
-			game.Run("click Solve");
-			foreach (char c in CreateTiles.word_to_solve) game.Run("click " + char.ToLower(c));
+			game.SolveByTyping();
 			game.Run("click Enter", "press ShareCopyButton copyText");
 			Assert.Equal("YOU WIN $5000", Game.Find<UnityEngine.UI.InputField>("ShareInput").text);
 			game.Run("type ShareInput I won 5000 on the wheel", "press ShareCopyButton completeEdit", "press FbSetup Share");
