@@ -65,7 +65,7 @@ public class Host {
 		string rest = words.Length > 1 ? words[1] : string.Empty;
 		string output = string.Empty;
 		switch (words[0]) {
-			case "show": return Show();
+			case "show": return rest.Length > 0 ? ShowObject(rest) : Show();
 			case "wait": Wait(float.Parse(rest, CultureInfo.InvariantCulture)); return Scene();
 			case "click": output = Click(rest); break;
 			case "press": output = Press(rest); break;
@@ -165,6 +165,19 @@ public class Host {
 			.Select(g => g.name).ToArray();
 		if (tappable.Length > 0) s.Append("tappable: " + string.Join(" ", tappable) + "\n");
 		return s.ToString();
+	}
+
+	/// <summary>One object, also while hidden: active or hidden, its picture, its switched-off components.</summary>
+	public static string ShowObject(string name) {
+		GameObject go = Engine.Objects.Where(g => g.name == name).OrderBy(g => !g.activeInHierarchy).FirstOrDefault();
+		if (go == null) return "no object " + name + "\n";
+		StringBuilder s = new StringBuilder(name + ": " + (go.activeInHierarchy ? "active" : "hidden"));
+		Image image = go.GetComponent<Image>();
+		SpriteRenderer renderer = go.GetComponent<SpriteRenderer>();
+		Sprite sprite = image != null && image.sprite != null ? image.sprite : renderer != null ? renderer.sprite : null;
+		if (sprite != null) s.Append(", picture " + sprite.name);
+		foreach (Behaviour b in go.GetComponents<Behaviour>().Where(b => !b.enabled)) s.Append(", " + b.GetType().Name + " off");
+		return s.Append("\n").ToString();
 	}
 
 	/// <summary>Revealed letters, typed letters in their boxes, _ for hidden tiles; rows split by /.</summary>
