@@ -70,10 +70,12 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
 
-		public void Play() { Debug.Log("[audio] " + name + (AudioListener.pause ? " (paused)" : string.Empty) + (AudioListener.volume == 0 ? " (muted)" : string.Empty)); }
+		static string Heard { get { return (AudioListener.pause ? " (paused)" : string.Empty) + (AudioListener.volume == 0 ? " (muted)" : string.Empty); } }
+
+		public void Play() { Debug.Log("[audio] " + name + Heard); }
 
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) {
-			Debug.Log("[audio] " + (clip == null ? "clip" : clip.name) + (AudioListener.pause ? " (paused)" : string.Empty) + (AudioListener.volume == 0 ? " (muted)" : string.Empty));
+			Debug.Log("[audio] " + (clip == null ? "clip" : clip.name) + Heard);
 		}
 	}
 
