@@ -136,8 +136,9 @@ namespace UnityEngine {
 	}
 
 	/// <summary>
-	/// Really pings the address in the background; isDone turns true when a reply has come. While it
-	/// waits, game time does not run ahead of real time, as frames are real time on a device.
+	/// Really pings the address in the background; isDone turns true when a reply has come, at the
+	/// earliest in the frame after the ping was sent, as on a device. While it waits, game time does
+	/// not run ahead of real time, as frames are real time on a device.
 	/// </summary>
 	public class Ping {
 		readonly Task<bool> reply;
@@ -158,7 +159,7 @@ namespace UnityEngine {
 			get {
 				double ahead = Time.time - startTime - clock.Elapsed.TotalSeconds;
 				if (!reply.IsCompleted && ahead > 0) reply.Wait(TimeSpan.FromSeconds(ahead));
-				return reply.IsCompleted && reply.Result;
+				return Time.time > startTime && reply.IsCompleted && reply.Result;
 			}
 		}
 	}
