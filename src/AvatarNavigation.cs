@@ -65,8 +65,7 @@ public class AvatarNavigation : MonoBehaviour {
 
 	//next character avatar function
 	public void Next(){
-		// The active image is looked up first because ShowMaleImage/ShowFemaleImage move the
-		// selection without updating currentIndex.
+		// The active image is looked up first, so currentIndex follows the image shown.
 		if (showMale == true) {
 			for(int i=0; i<MaleImageList.Count;i++){
 				if(MaleImageList[i].activeInHierarchy == true){
@@ -150,6 +149,7 @@ public class AvatarNavigation : MonoBehaviour {
 	public void ShowMaleImage(){
 		// The gender button always restarts the selection at the first image of that list.
 		showMale = true;
+		SetCurrentIndex(0);
 		for (int i=0; i<FemaleImageList.Count; i++) {
 			FemaleImageList[i].SetActive(false);
 		}
@@ -181,6 +181,7 @@ public class AvatarNavigation : MonoBehaviour {
 	//female select button
 	public void ShowFemaleImage(){
 		showMale = false;
+		SetCurrentIndex(0);
 		for (int i=0; i<MaleImageList.Count; i++) {
 			MaleImageList[i].SetActive(false);
 		}

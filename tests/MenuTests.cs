@@ -50,6 +50,8 @@ public class MenuTests {
 				Assert.Equal("Bella", Game.Find<UnityEngine.UI.InputField>("NameInput").text);
 				Assert.True(Game.Active("F01"));
 				Assert.False(Game.Active("M00"));
+				again.Run("press AvatarNavigation ShowMaleImage", "press AvatarNavigation LoadCategoryScene");
+				Assert.Equal("M00", PlayerPrefs.GetString("playerAvatar"));
 			}
 		}
 	}
