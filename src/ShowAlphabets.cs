@@ -170,7 +170,7 @@ public class ShowAlphabets : MonoBehaviour {
 				}
 			}
 			Solve.solve_enter+=name;
-			// spawnedText holds only hidden boxes, since revealed ones are destroyed, so the block
+			// spawnedText keeps a box for every block (CreateTiles), revealed ones too, so the block
 			// cursor i also indexes the next text box.
 			solve_counter=i;
 			CreateTiles.spawnedText[solve_counter].GetComponent<TextMesh>().text=name.ToUpper();
@@ -385,7 +385,7 @@ public class ShowAlphabets : MonoBehaviour {
 					}
 					
 					//AI
-					if(AI.singlePlayer && !AI.player1turn) {
+					if(AI.singlePlayer && !AI.player1turn && currentSolved<CreateTiles.wordLength) {
 						// wait() is not yielded here, so the AI spins straight away.
 						wait();
 						// A difficulty of 0 always spins; higher levels buy a vowel when they can.
@@ -417,7 +417,7 @@ public class ShowAlphabets : MonoBehaviour {
 					SetClickable.Disable("BuyVowel");
 					
 					//AI
-					if(AI.singlePlayer && !AI.player1turn) {
+					if(AI.singlePlayer && !AI.player1turn && currentSolved<CreateTiles.wordLength) {
 						wait();
 						wheel.CheckAnimState();
 						AI.AISpin=true;
@@ -437,7 +437,7 @@ public class ShowAlphabets : MonoBehaviour {
 				SetClickable.Disable("BuyVowel");
 				
 				//AI
-				if(AI.singlePlayer && !AI.player1turn) {
+				if(AI.singlePlayer && !AI.player1turn && currentSolved<CreateTiles.wordLength) {
 					wait();
 					wheel.CheckAnimState();
 					AI.AISpin=true;
@@ -525,8 +525,6 @@ public class ShowAlphabets : MonoBehaviour {
 				}
 			}
 		}
-		// The prize is spent after each press, so a new spin is needed before the next consonant.
-		GameUI.currentPrize=0;
 		//Disable all consonant after first spin
 		foreach(string cons in consonants) {
 			SetClickable.Disable(cons);
@@ -553,6 +551,9 @@ public class ShowAlphabets : MonoBehaviour {
 				SetClickable.Disable(v);
 			}
 		}
+		// The prize is spent after each press (after the win check, which pays it again with a
+		// jackpot), so a new spin is needed before the next consonant.
+		GameUI.currentPrize=0;
 		// The bonus shield lasts one press and is cleared whether or not it was used.
 		GameManager.Instance().bonusShield=false;
 		GameUI.SaveGoldData();
@@ -601,11 +602,10 @@ public class ShowAlphabets : MonoBehaviour {
 		{
 			GameUI.currentPrize=5000;
 		}
-		else
+		else if(remainingLetters.Count>1)
 		{
-			// The int overload of Random.Range excludes the max, so the last letter is never the
-			// one kept aside; with no hidden letters this removes from an empty list and throws.
-			int randex = Random.Range(0,remainingLetters.Count-1);
+			// The int overload of Random.Range excludes the max, so any letter may be the one kept aside.
+			int randex = Random.Range(0,remainingLetters.Count);
 			remainingLetters.RemoveAt(randex);
 			for(int sum=0;sum<remainingLetters.Count;sum++)
 			{

@@ -135,6 +135,7 @@ public class RoundTests {
 			Assert.Equal("Answer: " + Game.Find<CreateTiles>("CreateTiles").OriWordToSolve, Game.Text("AnswerText"));
 			Assert.Equal(2000, PlayerPrefs.GetFloat("gold"));
 			Assert.Equal("2,000", Game.Text("GameOverScoreText"));
+			Assert.False(GameUI.moveToCenter);
 		}
 	}
 
@@ -165,6 +166,14 @@ public class RoundTests {
 			game.Run("click Enter");
 			Assert.Equal("YOU WIN $5000 + $5000(JACKPOT)", Game.Text("WinGameText"));
 			Assert.Equal(11000, Score(1));
+		}
+		// Seed 2 (TIGER) keeps the vowel I hidden: buying it wins, paying the vowel's prize and then the jackpot with the win
+		using (Game game = new Game(seed: 2)) {
+			game.ToRound();
+			game.SpinTo("part12b");
+			game.Run("wait 3", "click BuyVowel", "click i");
+			Assert.Equal("YOU WIN $5000 + $5000(JACKPOT)", Game.Text("WinGameText"));
+			Assert.Equal(1000 - 250 + 5000 + 5000 + 5000, Score(1));
 		}
 	}
 
