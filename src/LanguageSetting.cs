@@ -39,6 +39,7 @@ public class LanguageSetting : MonoBehaviour {
 			// Allows "<br>" in the inspector string to stand for a line break.
 			Malay_1=Malay_1.Replace("<br>","\n");
 			text.text=Malay_1;
+			objectTransform.anchoredPosition = new Vector2(malay_posX,malay_posY);
 			
 			if(gameObject.name=="WinScoreText")
 				text.text = Malay_1+" $"+Category.winScore;

@@ -150,9 +150,8 @@ public class Player : MonoBehaviour
 		} else { // female
 			txtAsset = Resources.Load("Name List/F", typeof(TextAsset)) as TextAsset;
 		}
-		// One name per line; an empty trailing line can still be chosen and yields an empty name
-		// after Trim.
-		string[] names = txtAsset.text.Split('\n');
+		// One name per line; the trailing line break is trimmed first, so no empty name is chosen.
+		string[] names = txtAsset.text.Trim().Split('\n');
 		int r = Random.Range(0, names.Length);
 
 		// Trim removes the '\r' left over from files with Windows line endings.

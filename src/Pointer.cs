@@ -190,8 +190,11 @@ public class Pointer : MonoBehaviour {
 								!ShowAlphabets.used.Contains ("i") ||
 								!ShowAlphabets.used.Contains ("o") ||
 								!ShowAlphabets.used.Contains ("u")) {
-					//there is no way you can buy vowel again if all vowels are used
 					SetClickable.Enable("BuyVowel");				
+				}
+				else {
+					//there is no way you can buy vowel again if all vowels are used
+					SetClickable.Disable("BuyVowel");
 				}
 			}
 			else {
