@@ -20,8 +20,6 @@ public class Solve : MonoBehaviour {
 	/// Checks the full answer; a wrong answer passes the turn and clears the typed boxes.
 	/// </summary>
 	public static void SolveIt(string solvedvalue) {
-		string[] a = ShowAlphabets.vowels;
-		string[] b = ShowAlphabets.consonants;		
 		Timer.Instance().ResetImage();
 		MoveBox.currentBox=0;
 		Debug.Log("SolvedAns"+solvedvalue);
@@ -37,14 +35,14 @@ public class Solve : MonoBehaviour {
 			
 			SetClickable.Disable("Spin");
 			SetClickable.Disable("BuyVowel");
-			int scor;
+			int score;
 			// A jackpot adds Category.jackpotScore here, while ShowAlphabets adds the prize per
 			// tile instead.
 			if(GameManager.Instance().jackpot)
-				scor = int.Parse(Player.allPlayersScore[Player.currentPlayer].text,System.Globalization.NumberStyles.AllowThousands) + Category.winScore + Category.jackpotScore;
+				score = int.Parse(Player.allPlayersScore[Player.currentPlayer].text,System.Globalization.NumberStyles.AllowThousands) + Category.winScore + Category.jackpotScore;
 			else
-				scor = int.Parse(Player.allPlayersScore[Player.currentPlayer].text,System.Globalization.NumberStyles.AllowThousands) + Category.winScore;
-			Player.allPlayersScore[Player.currentPlayer].text=scor.ToString("n0");
+				score = int.Parse(Player.allPlayersScore[Player.currentPlayer].text,System.Globalization.NumberStyles.AllowThousands) + Category.winScore;
+			Player.allPlayersScore[Player.currentPlayer].text=score.ToString("n0");
 			
 			if(Player.currentPlayer==0)
 				GameManager.Instance().SetWin();
@@ -52,13 +50,13 @@ public class Solve : MonoBehaviour {
 				GameManager.Instance().SetLose();
 			if(Player.currentPlayer==0) {
 				// Only the human player's gold is saved.
-				PlayerPrefs.SetFloat("gold",scor);
+				PlayerPrefs.SetFloat("gold",score);
 				
 				if(GameManager.Instance().bonusShield)
 					Inventory.Instance().AddShield(1);
 				Debug.Log("IS this Player "+Player.currentPlayer);
 			}
-			foreach(string v in a) {
+			foreach(string v in ShowAlphabets.vowels) {
 				SetClickable.Disable(v);
 			}
 			SetClickable.Disable("Solve");			
@@ -89,14 +87,13 @@ public class Solve : MonoBehaviour {
 			GameObject enter = GameObject.Find("Enter");
 			enter.audio.Play();
 			
-			foreach(string v in a) {
+			foreach(string v in ShowAlphabets.vowels) {
 				SetClickable.Disable(v);
 			}
-			foreach(string c in b) {
+			foreach(string c in ShowAlphabets.consonants) {
 				SetClickable.Disable(c);
 			}
-			// Clears only the boxes up to solve_counter; letters already revealed are not in
-			// spawnedText.
+			// Clears the typed boxes, up to solve_counter.
 			for(int i=0;i<ShowAlphabets.solve_counter;i++)
 			{
 				CreateTiles.spawnedText[i].GetComponent<TextMesh>().text=string.Empty;
