@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 /// <summary>
 /// Reads the wheel result under the pointer, turns it into a score code or prize, then applies the
@@ -85,7 +84,6 @@ public class Pointer : MonoBehaviour {
 	void OnTriggerStay2D(Collider2D other) {
 		// Put afterTurn() and Wheel.MoveBack() into if statement so that the MoveBack() will only be triggered once
 		if (!spinning && !hasRead && !firstSpin) {
-			int resultId = 0;
 			switch (other.gameObject.name) {
 				// Prizes scale with CategoryIndex, so part01 with category 2 pays 750 * 2 = 1500.
 				case "part01":  score = 750 * category.CategoryIndex; break;
@@ -166,7 +164,7 @@ public class Pointer : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Hases the read and then call AfterTurn() to continue execute following statements
+	/// Marks the result as read, then calls AfterTurn() to apply it
 	/// </summary>
 	/// 
 	public void HasReadAndAfterTurn() {
@@ -207,10 +205,6 @@ public class Pointer : MonoBehaviour {
 	/// Determines what should happen after certain score of turn.
 	/// </summary> 
 	private void AfterTurn() {
-		ArrayList ava = ShowAlphabets.used;
-		string[] conso = ShowAlphabets.consonants;
-		string[] vowel = ShowAlphabets.vowels;
-
 		#region Timer
 		Timer.timeLeft = Timer.timeGiven;
 		Timer.timerEnabled = true;
@@ -226,7 +220,7 @@ public class Pointer : MonoBehaviour {
 		// The branch is chosen by the codes described on score; every prize outside 1 to 6 takes
 		// the default branch.
 		switch(score) {
-		case 1:	this.conso = conso;
+		case 1:	conso = ShowAlphabets.consonants;
 			if (Player.currentPlayer == 0 && PlayerPrefs.GetInt("shield") <= 0) {
 				//enable buy shield
 				GameManager.Instance().EnablePanel("BuyShield");
@@ -277,7 +271,7 @@ public class Pointer : MonoBehaviour {
 			}
 
 			//Disable consonants
-			foreach(string C in conso) { SetClickable.Disable(C); }
+			foreach(string C in ShowAlphabets.consonants) { SetClickable.Disable(C); }
 				
 			//Spin	
 			if (!AI.singlePlayer || AI.player1turn) {
@@ -296,8 +290,8 @@ public class Pointer : MonoBehaviour {
 			}
 			
 			//Enable Consonant & Vowel			
-			foreach(string C in conso) { SetClickable.Enable(C); }
-			foreach(string V in vowel) { SetClickable.Enable(V); }
+			foreach(string C in ShowAlphabets.consonants) { SetClickable.Enable(C); }
+			foreach(string V in ShowAlphabets.vowels) { SetClickable.Enable(V); }
 			break;
 
 		case 4: Debug.Log("After turn Jackpot");
@@ -332,7 +326,7 @@ public class Pointer : MonoBehaviour {
 			}
 
 			//Disable consonants
-			foreach(string C in conso) { SetClickable.Disable(C); }
+			foreach(string C in ShowAlphabets.consonants) { SetClickable.Disable(C); }
 				
 			//Spin		
 			if (!AI.singlePlayer || AI.player1turn) {
@@ -349,7 +343,7 @@ public class Pointer : MonoBehaviour {
 		
 				GameUI.currentPrize = 0;
 				
-				foreach(string C in conso) { SetClickable.Enable(C); }
+				foreach(string C in ShowAlphabets.consonants) { SetClickable.Enable(C); }
 				
 				if (AI.singlePlayer && !AI.player1turn) {
 					AI.AIPlay("pickcon");
@@ -367,7 +361,7 @@ public class Pointer : MonoBehaviour {
 					}
 					GameUI.currentPrize = score;
 					
-					foreach(string C in conso) { SetClickable.Enable(C); }
+					foreach(string C in ShowAlphabets.consonants) { SetClickable.Enable(C); }
 					
 					if (AI.singlePlayer && !AI.player1turn) {
 						AI.AIPlay("pickcon");
@@ -385,12 +379,12 @@ public class Pointer : MonoBehaviour {
 		GameUI.SaveGoldData();
 		
 		//Disable used alphabets
-		foreach(string A in ava) { SetClickable.Disable(A); }
+		foreach(string A in ShowAlphabets.used) { SetClickable.Disable(A); }
 		
 		// Vowels stay enabled only during free play; everywhere else they are disabled after the
 		// switch.
 		if (score != 3) {
-			foreach(string V in vowel) { SetClickable.Disable(V); }
+			foreach(string V in ShowAlphabets.vowels) { SetClickable.Disable(V); }
 		}
 	}
 
@@ -402,7 +396,7 @@ public class Pointer : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Players the bankgrupt.
+	/// The current player goes bankrupt and the turn passes on.
 	/// </summary> 
 	public void Bankgrupt() {
 		spinButtonEffect.SetActive(true);
@@ -413,7 +407,7 @@ public class Pointer : MonoBehaviour {
 			GameUI.gold = 0f;
 		} else if (Player.currentPlayer == 0 && PlayerPrefs.GetInt("shield") > 0) {
 			currentScore = (int)GameUI.gold;
-			//[FORMULA]Remove Shield Player
+			// The shield is used up instead of the gold
 			Inventory.Instance().MinusShield();
 		} // else AI PLAYER
 					
