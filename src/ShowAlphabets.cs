@@ -279,8 +279,7 @@ public class ShowAlphabets : MonoBehaviour {
 		used_counter++;
 		//resetTimerImage
 		Timer.Instance().ResetImage();
-		string new_tile_name = name+"_tile";
-		tiles = GameObject.FindGameObjectsWithTag(new_tile_name);
+		tiles = GameObject.FindGameObjectsWithTag(name+"_tile");
 		// currentSolved counts revealed tiles; the win check compares it with
 		// CreateTiles.wordLength.
 		currentSolved += tiles.Length;
@@ -296,7 +295,7 @@ public class ShowAlphabets : MonoBehaviour {
 		foreach(GameObject tile in tiles) {
 			// A half-turn about y flips the tile to its front; a rotation.y of 1 is what later
 			// marks a tile as revealed.
-			iTween.RotateBy(tile, iTween.Hash("y", .5,"easeType", "easeInOutQuad", "delay", 0.0));;
+			iTween.RotateBy(tile, iTween.Hash("y", .5,"easeType", "easeInOutQuad", "delay", 0.0));
 			for(int x=0;x<CreateTiles.spawnedText.Count;x++)
 			{
 				// The text box on the same spot is removed so spawnedText keeps only boxes still
@@ -362,7 +361,7 @@ public class ShowAlphabets : MonoBehaviour {
 			//Sound
 			if(!freeplay) {
 				if(Player.currentPlayer==0)
-					AudioSource.PlayClipAtPoint(GameManager.Instance().guessCorrectSound,new Vector3(0,0,0));
+					AudioSource.PlayClipAtPoint(GameManager.Instance().guessCorrectSound,Vector3.zero);
 				ProcessGold("NotFreePlayCorrect");
 			}
 			else {
@@ -455,7 +454,7 @@ public class ShowAlphabets : MonoBehaviour {
 			if(!freeplay) {
 				//Sound
 				if(Player.currentPlayer==0)
-					AudioSource.PlayClipAtPoint(GameManager.Instance().guessWrongSound,new Vector3(0,0,0));
+					AudioSource.PlayClipAtPoint(GameManager.Instance().guessWrongSound,Vector3.zero);
 				
 				// On a miss the turn moves to the next player, wrapping back to player 0.
 				Player.currentPlayer++;
@@ -605,11 +604,10 @@ public class ShowAlphabets : MonoBehaviour {
 		else if(remainingLetters.Count>1)
 		{
 			// The int overload of Random.Range excludes the max, so any letter may be the one kept aside.
-			int randex = Random.Range(0,remainingLetters.Count);
-			remainingLetters.RemoveAt(randex);
-			for(int sum=0;sum<remainingLetters.Count;sum++)
+			remainingLetters.RemoveAt(Random.Range(0,remainingLetters.Count));
+			for(int x=0;x<remainingLetters.Count;x++)
 			{
-				RandomShowAlphabetAtStart(remainingLetters[sum]);
+				RandomShowAlphabetAtStart(remainingLetters[x]);
 			}
 		}
 	}
@@ -621,8 +619,7 @@ public class ShowAlphabets : MonoBehaviour {
 		SetClickable.Disable(name);
 		used.Add(name);
 		used_counter++;
-		string new_tile_name = name+"_tile";
-		tiles = GameObject.FindGameObjectsWithTag(new_tile_name);
+		tiles = GameObject.FindGameObjectsWithTag(name+"_tile");
 		Debug.Log("Tiles "+tiles.Length);
 		currentSolved += tiles.Length;
 		//Counter for how many vowel and consonant that has been pressed
@@ -635,7 +632,7 @@ public class ShowAlphabets : MonoBehaviour {
 		}
 		//Animate
 		foreach(GameObject tile in tiles) {
-			iTween.RotateBy(tile, iTween.Hash("y", .5,"easeType", "easeInOutQuad", "delay", 0.0));;
+			iTween.RotateBy(tile, iTween.Hash("y", .5,"easeType", "easeInOutQuad", "delay", 0.0));
 			for(int x=0;x<CreateTiles.spawnedText.Count;x++)
 			{
 				if(CreateTiles.spawnedText[x].transform.position == tile.transform.position)
