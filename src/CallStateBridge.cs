@@ -40,6 +40,6 @@ public class CallStateBridge : MonoBehaviour {
 	}
 
 	public int CheckCallStatus(){
-		return jc.CallStatic<int>("getCallStatus");;
+		return jc.CallStatic<int>("getCallStatus");
 	}
 }

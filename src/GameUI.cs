@@ -64,9 +64,9 @@ public class GameUI : MonoBehaviour
 
         Timer.timerEnabled = false;
 
-        foreach (string ss in ShowAlphabets.vowels)
+        foreach (string vowel in ShowAlphabets.vowels)
         {
-            SetClickable.Disable(ss);
+            SetClickable.Disable(vowel);
         }
 
         SetClickable.Disable("Spin");

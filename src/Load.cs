@@ -92,9 +92,9 @@ public class Load : MonoBehaviour {
 			PlayerPrefs.SetInt("DailyBonusSpinned",0);
 		else{
 			DateTime startDate = Convert.ToDateTime(PlayerPrefs.GetString("sysTime"));
-			TimeSpan diffrence = DateTime.Now.Subtract(startDate);
-			Debug.Log("Different " + diffrence.Days);
-			if(diffrence.Days > 0)
+			TimeSpan difference = DateTime.Now.Subtract(startDate);
+			Debug.Log("Different " + difference.Days);
+			if(difference.Days > 0)
 				{
 					Debug.Log("Gain Spin");
 				PlayerPrefs.SetInt("DailyBonusSpinned",0);

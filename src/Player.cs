@@ -88,9 +88,9 @@ public class Player : MonoBehaviour
 		// An empty name marks the seat as computer-controlled; such a seat gets a random name and
 		// avatar of the same random gender.
 		if (nameselect.player2_name == string.Empty) { // AI
-			int ran = Random.Range(0, 2); // 0 = male, random between 0 to 1
-			allPlayersName[1].text = GenerateName(ran);
-			allPlayersAvatar[1].sprite = GenerateAvatar(ran);
+			int gender = Random.Range(0, 2); // 0 = male, random between 0 to 1
+			allPlayersName[1].text = GenerateName(gender);
+			allPlayersAvatar[1].sprite = GenerateAvatar(gender);
 		} else { // HUMAN
 			allPlayersName[1].text = nameselect.player2_name;
 		}
@@ -98,9 +98,9 @@ public class Player : MonoBehaviour
 		if(noOfPlayers == 3)
 		{
 			if (nameselect.player3_name == string.Empty) { // AI
-				int ran = Random.Range(0, 2);
-				allPlayersName[2].text = GenerateName(ran);
-				allPlayersAvatar[2].sprite = GenerateAvatar(ran);
+				int gender = Random.Range(0, 2);
+				allPlayersName[2].text = GenerateName(gender);
+				allPlayersAvatar[2].sprite = GenerateAvatar(gender);
 			} else { // HUMAN
 				allPlayersName[2].text = nameselect.player3_name;
 			}
@@ -160,17 +160,17 @@ public class Player : MonoBehaviour
 
 	private Sprite GenerateAvatar(int gender) {
 		string strGender;
-		int index;
+		int avatarCount;
 		if (gender == 0) { // male
 			strGender = "M";
-			index = 3;
+			avatarCount = 3;
 		} else { // female
 			strGender = "F";
-			index = 3;
+			avatarCount = 3;
 		}
 
-		// Random.Range with int bounds excludes the upper bound, so index 3 gives files 00 to 02,
+		// Random.Range with int bounds excludes the upper bound, so a count of 3 gives files 00 to 02,
 		// for example "Avatars/F02".
-		return Resources.Load("Avatars/" + strGender + Random.Range(0, index).ToString("00"), typeof(Sprite)) as Sprite;
+		return Resources.Load("Avatars/" + strGender + Random.Range(0, avatarCount).ToString("00"), typeof(Sprite)) as Sprite;
 	}
 }

@@ -9,7 +9,7 @@ public class Wheel : MonoBehaviour {
 	public FreezeWheel freezeWheel;
 	public Pointer pointer;
 	public GameObject pointerTransform;
-	Vector3 tempPointerTransform;
+	Vector3 pointerStartPosition;
 	Animator anim;
 
 	public Timer quizTimer;
@@ -21,8 +21,8 @@ public class Wheel : MonoBehaviour {
 	// Use this for initialization
 	void Start () {	
 		anim = GetComponent<Animator> ();
-		tempPointerTransform=pointerTransform.transform.position;
-		Debug.Log("Start Position"+tempPointerTransform);
+		pointerStartPosition=pointerTransform.transform.position;
+		Debug.Log("Start Position"+pointerStartPosition);
 	}
 	
 	// Update is called once per frame
@@ -68,7 +68,7 @@ public class Wheel : MonoBehaviour {
 		anim.SetBool("Back",false);
 		quizTimer.SetPauseTimer(false);
 		// Puts the pointer back where it started and freezes its physics before the next spin.
-		pointer.transform.position=tempPointerTransform;
+		pointer.transform.position=pointerStartPosition;
 		pointer.GetComponent<Rigidbody2D>().isKinematic = true;
 		pointer.HasReadAndAfterTurn();
 	}
